@@ -186,6 +186,8 @@ public class UIHandler : MonoBehaviour {
 			EatButtonPressed = true;
 			EatButton.SetActive (true);
 			lionController.EatingBar.transform.localScale = new Vector3 (0, 1, 1);
+			// A fill left running by a release (EatButtonPressedUI(false)) is stopped first.
+			CancelInvoke ("EatingBarFilling");
 			InvokeRepeating ("EatingBarFilling", 0.1f, 0.02f);
 		}
 	}

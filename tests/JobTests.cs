@@ -113,6 +113,9 @@ public class JobTests {
 		Engine.Play (100);
 		Assert.Equal (50f, hud.lionController.LionCurrentHealth);
 		Assert.True (hud.EatButton.activeSelf);
+		hud.EatButtonPress ();
+		Engine.Play (20);
+		Assert.InRange (hud.lionController.EatingBar.transform.localScale.x, 0.1f, 0.2f);
 	}
 
 	[Fact]

@@ -279,18 +279,18 @@ public class UIHandler : MonoBehaviour {
 		// Time.timeScale is zeroed here and set back to 1 before any scene load, otherwise the
 		// next scene would start frozen.
 		Time.timeScale = 0f;
-		int UnLockLeantsInst = PlayerPrefs.GetInt ("UnlockedLevels");
+		int UnlockedLevelsInst = PlayerPrefs.GetInt ("UnlockedLevels");
 		int ChekInst = PlayerPrefs.GetInt ("Chek");
 		// Only advances when the level just finished equals the value stored under "Chek" minus
 		// one, so replaying an earlier level never unlocks another. "UnlockedLevels" stops at 6
 		// and "Chek" at 7.
-		if (GameConstants.levelNo+1 == ChekInst && UnLockLeantsInst <= 5 && ChekInst <= 6) {
+		if (GameConstants.levelNo+1 == ChekInst && UnlockedLevelsInst <= 5 && ChekInst <= 6) {
 			// Both keys grow together, so "Chek" stays one ahead of "UnlockedLevels" once they are
 			// in step.
 			PlayerPrefs.SetInt ("Chek", PlayerPrefs.GetInt ("Chek") + 1);
 			PlayerPrefs.SetInt ("UnlockedLevels", PlayerPrefs.GetInt ("UnlockedLevels") + 1);
 		}
-		Debug.Log (UnLockLeantsInst);
+		Debug.Log (UnlockedLevelsInst);
 		NextButtonCheck = true;
 		GamecompleteController.SetActive (true);
 	}
@@ -357,29 +357,29 @@ public class UIHandler : MonoBehaviour {
 			ButtonAudioSource.Play ();
 
 			int LevelNoInst = GameConstants.levelNo;
-			int UnLockLeantsInst = PlayerPrefs.GetInt ("UnlockedLevels");
+			int UnlockedLevelsInst = PlayerPrefs.GetInt ("UnlockedLevels");
 			int ChekInst = PlayerPrefs.GetInt ("Chek");
 
 
 			// Both branches increment the level the same way. The 6/7 pair only differs in that,
 			// when just one key has hit its limit, the same level reloads unchanged.
-			if (UnLockLeantsInst != 6 && ChekInst != 7) {
+			if (UnlockedLevelsInst != 6 && ChekInst != 7) {
 				// Example: finishing level 2 with UnlockedLevels 3 moves levelNo to 3.
-				if (GameConstants.levelNo + 1 == UnLockLeantsInst) {
+				if (GameConstants.levelNo + 1 == UnlockedLevelsInst) {
 					GameConstants.levelNo++;
 				} else if (GameConstants.levelNo <= LevelNoInst) {
-					if (LevelNoInst < UnLockLeantsInst) {
+					if (LevelNoInst < UnlockedLevelsInst) {
 						GameConstants.levelNo++;
 					}
 				}
 				Time.timeScale = 1f;
 				Application.LoadLevel ("GamePlayScene");
 			} else {
-				if (UnLockLeantsInst == 6 && ChekInst == 7) {
-					if (GameConstants.levelNo + 1 == UnLockLeantsInst) {
+				if (UnlockedLevelsInst == 6 && ChekInst == 7) {
+					if (GameConstants.levelNo + 1 == UnlockedLevelsInst) {
 						GameConstants.levelNo++;
 					} else if (GameConstants.levelNo <= LevelNoInst) {
-						if (LevelNoInst < UnLockLeantsInst) {
+						if (LevelNoInst < UnlockedLevelsInst) {
 							GameConstants.levelNo++;
 						}
 					}

@@ -37,7 +37,6 @@ public class childOfPanther : MonoBehaviour {
 	// Pourpose : Check when animal reach at destination.
 	void TestDestinationReach()
 	{
-		float distance = agent.remainingDistance;
 		// remainingDistance can read 0 before a path is computed, so 0 is not taken as arrival.
 		if (agent.remainingDistance < 0.5	&& agent.remainingDistance !=0)
 		{

@@ -83,7 +83,7 @@ public class UIHandler : MonoBehaviour {
 		}
 
 		// The front camera starts hidden, and SwitchCamera toggles it on top of the main view.
-		frontCamera.GetComponent<Camera>().gameObject.SetActive (false);
+		frontCamera.gameObject.SetActive (false);
 		PausedController.SetActive (false);
 		GameoverController.SetActive (false);
 		GamecompleteController.SetActive (false);
@@ -400,11 +400,11 @@ public class UIHandler : MonoBehaviour {
 	public void SwitchCamera()
 	{
 		ButtonAudioSource.Play ();
-		if (frontCamera.GetComponent<Camera>().gameObject.activeSelf) {
-			frontCamera.GetComponent<Camera> ().gameObject.SetActive (false);
+		if (frontCamera.gameObject.activeSelf) {
+			frontCamera.gameObject.SetActive (false);
 
 		} else {
-			frontCamera.GetComponent<Camera> ().gameObject.SetActive (true);
+			frontCamera.gameObject.SetActive (true);
 
 		}
 	}
